@@ -1,0 +1,2 @@
+// The server's part: exec getAuthorsByState 'CA'
+Procs.getAuthorsByState(args[0]);
