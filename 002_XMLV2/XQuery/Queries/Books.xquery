@@ -1,0 +1,1 @@
+doc("BooksDoc")/bookstore/book[price < 20]/title
