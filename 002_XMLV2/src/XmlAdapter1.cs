@@ -25,7 +25,7 @@ public class XmlAdapter1 {
       xqp.Compile( xquery ); 
 
       // connect to sql
-      ssconn = new SqlConnection("server=localhost;uid=sa;pwd=password;database=northwind");
+      ssconn = new SqlConnection(File.ReadAllText("../../XmlAdapter/ConnectionString.txt"));
       ssconn.Open();
       XmlDataSourceResolver resolver = new XmlDataSourceResolver();
       // The connection is opened before the adapter runs; "SQL-Northwind" must match the data
