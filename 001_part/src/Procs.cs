@@ -14,7 +14,7 @@ public class Procs
     {
         SqlCommand cmd;
         cmd = SqlContext.GetCommand();
-        cmd.CommandText = ("select * from authors where state = @state");
+        cmd.CommandText = "select * from authors where state = @state";
         cmd.Parameters.Add("@state", SqlDbType.VarChar);
         // Binding the state as a parameter keeps it out of the SQL text, so any value is compared
         // as data rather than parsed as SQL.
